@@ -17,11 +17,11 @@ public class CanTapActor : AbstractEvent
 	/// <summary>
 	/// A null newDefaultAnimName is allowed, as in Scenario03.
 	/// </summary>
-	public CanTapActor (string actorName, string tapAnimName, string newDefaultAnimName, float timeDelay)
+	public CanTapActor (string actorName, string tapAnimName = null, string newDefaultAnimName = null, float winBorder = 0)
 	{
 		_actorName = actorName;
 		this.newDefaultAnimName = newDefaultAnimName;
-		this.timeDelay = timeDelay;
+		this.timeDelay = winBorder;
 		this.tapAnimName = tapAnimName;
 	}
 

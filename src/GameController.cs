@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour {
 			(!isNext && chapterNum == 1) || // Кнопка "Пред", но уже первая глава
 			(chapterNum != 1 && changingChapters) || // Уже идет смена главы
 			(WindowsController.instance.HasActiveWindows() && chapterNum != 1 && !canSkipMiniGame) || // Открыто стороннее окно
-			(curScenario.scenatioType == AbstractScenario.Type.Story && scenarioController.activeCoroutines.Count == 0) // Все видео отыграли
+			(curScenario.scenatioType == AbstractScenario.Type.Chapter && scenarioController.activeCoroutines.Count == 0) // Все видео отыграли
 		) return;
 
 		// Stops the "NextBtn" animation that ShowWinnerActionCoroutine starts once a puzzle is
@@ -193,7 +193,7 @@ public class GameController : MonoBehaviour {
 		AbstractScenario.Type scenarioType = scenario.scenatioType;
 
 		gameGuiPanel.SetActive(
-			scenarioType == AbstractScenario.Type.Story // Отображаем панель если текущий сценарий является историей
+			scenarioType == AbstractScenario.Type.Chapter // Отображаем панель если текущий сценарий является историей
 			|| AbstractScenario.Type.MiniGame == scenarioType // Или является мини-игрой
 		);
 

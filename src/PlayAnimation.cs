@@ -7,7 +7,7 @@ public class PlayAnimation : AbstractEvent
 	private Actor _actorScript;
 	private	string _actorName;
 
-	public PlayAnimation (string actorName, string animationName, float timeDelay)
+	public PlayAnimation (string actorName, string animationName, float timeDelay = 0)
 	{
 		this.animationName = animationName;
 		this.timeDelay = timeDelay;

@@ -5,7 +5,7 @@ public class PlayMusic: AbstractEvent
 {
 	public string fileName;
 
-	public PlayMusic (string fileName, float timeDelay)
+	public PlayMusic (string fileName, float timeDelay = 0)
 	{
 		this.fileName = fileName;
 		this.timeDelay = timeDelay;
