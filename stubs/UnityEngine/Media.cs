@@ -48,6 +48,8 @@ namespace UnityEngine
         float _stateTime;
         float _lastTime;
 
+        internal string state { get { return _state; } }
+
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
 
