@@ -108,6 +108,7 @@ public class GameController : MonoBehaviour {
 	/// run before chapterNum changes, because it reads the outgoing chapter.
 	/// </summary>
 	IEnumerator NextChapterCoroutine(bool isNext) {
+		changingChapters = true;
 		yield return StartCoroutine(WindowsController.instance.FadeInScreenCor(1f));
 		StopChapter(isNext);
 		if (isNext) {
@@ -118,6 +119,7 @@ public class GameController : MonoBehaviour {
 		// Started without waiting, so the fade-out runs alongside the new chapter's setup.
 		StartCoroutine(WindowsController.instance.FadeOutScreenCor());
 		yield return StartCoroutine(StartChapter(isNext));
+		changingChapters = false;
 	}
 
 	/// <summary>
