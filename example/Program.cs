@@ -113,6 +113,7 @@ public static class Program
             + (sprite?.sprite != null ? " sprite=" + sprite.sprite.name : "")
             + (collider != null ? " collider=" + (collider.enabled ? "on" : "off") : "")
             + (audio.Length > 0 ? " audio=" + (audio.Any(a => a.isPlaying) ? "playing" : "silent") : "")
+            + (g.GetComponent<RectTransform>() is RectTransform rect ? " anchored=" + rect.anchoredPosition : "")
             + (g.transform.localScale.x != 1f ? " scale=" + g.transform.localScale : "")
             + (Engine.AnglesOf(g.transform).z != 0f ? " rotation=" + Engine.AnglesOf(g.transform) : "");
     }

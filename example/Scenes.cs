@@ -83,7 +83,7 @@ public static class Scenes
     static void BuildTitle()
     {
         Camera();
-        var menu = new GameObject("MainMenuController").AddComponent<MainMenuController>();
+        var menu = new GameObject("MainMenuController") { tag = SettingsController.TAG_MUSIC }.AddComponent<MainMenuController>();
         Source(menu.gameObject, "title_music", 600f);
         Engine.SetField(menu, "logoFader", new GameObject("LogoFader").AddComponent<Image>());
         new GameObject("ScriptsCreator").AddComponent<ScriptsCreator>();
@@ -155,8 +155,8 @@ public static class Scenes
         }
         foreach (string sound in Sounds)
         {
-            var source = new GameObject(sound) { tag = sound.StartsWith("Chapter") ? SettingsController.TAG_SPEECH : SettingsController.TAG_SOUND };
-            Source(source, sound, 3f);
+            bool speech = sound.StartsWith("Chapter");
+            Source(new GameObject(sound) { tag = speech ? SettingsController.TAG_SPEECH : SettingsController.TAG_SOUND }, sound, speech ? 30f : 1f);
         }
         Child(Layer("Decorations04", DecorationController.MIDDLE_LAYER_NAME), "big_stone").AddComponent<BigStone>();
 

@@ -22,6 +22,8 @@ public abstract class EngineTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", _prefs);
         Engine.Out = trace;
         Engine.Reset();
+        // The connection check goes to this machine only: nothing listens there unless a test serves the page.
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
         UnityEngine.Random.InitState(7);
     }
 
@@ -56,6 +58,14 @@ public abstract class EngineTest : IDisposable
     }
 
     protected int Count(string pattern) { return Regex.Matches(Trace, pattern).Count; }
+
+    /// <summary>A restart of the game: the objects go, the saved PlayerPrefs file stays.</summary>
+    protected static void Restart()
+    {
+        Engine.Quit();
+        Engine.Reset();
+        StartTitle();
+    }
 
     protected static void StartTitle()
     {
