@@ -112,7 +112,7 @@ public static class Program
             + (renderer != null ? " renderer=" + (renderer.enabled ? "on" : "off") : "")
             + (sprite?.sprite != null ? " sprite=" + sprite.sprite.name : "")
             + (collider != null ? " collider=" + (collider.enabled ? "on" : "off") : "")
-            + (audio.Length > 0 ? " audio=" + (audio.Any(a => a.isPlaying) ? "playing" : "silent") : "")
+            + (audio.Length > 0 ? " audio=" + (audio.Any(a => a.isPlaying) ? "playing" : "silent") + FormattableString.Invariant($" volume={audio[0].volume:0.00}") : "")
             + (g.GetComponent<RectTransform>() is RectTransform rect ? " anchored=" + rect.anchoredPosition : "")
             + (g.transform.localScale.x != 1f ? " scale=" + g.transform.localScale : "")
             + (Engine.AnglesOf(g.transform).z != 0f ? " rotation=" + Engine.AnglesOf(g.transform) : "");

@@ -158,7 +158,8 @@ public static class Scenes
             bool speech = sound.StartsWith("Chapter");
             Source(new GameObject(sound) { tag = speech ? SettingsController.TAG_SPEECH : SettingsController.TAG_SOUND }, sound, speech ? 30f : 1f);
         }
-        Child(Layer("Decorations04", DecorationController.MIDDLE_LAYER_NAME), "big_stone").AddComponent<BigStone>();
+        BigStone(Child(Layer("Decorations04", DecorationController.MIDDLE_LAYER_NAME), "big_stone"));
+        Scenery(GameObject.Find("Decorations01"));
 
         foreach (var pair in SearchItems) SearchPuzzle(game, pair.Key, pair.Value);
         foreach (var pair in SpotDifference) SpotPuzzle(game, pair.Key, pair.Value);
@@ -235,6 +236,64 @@ public static class Scenes
         puzzle.winSpeech = Source(Child(puzzle.gameObject, "WinSpeech"), "win_speech", 2f);
         puzzle.taskSpeech = Source(Child(puzzle.gameObject, "TaskSpeech"), "task", 2f);
         puzzle.itemSound = Source(Child(puzzle.gameObject, "ItemSound"), "item", 1f);
+    }
+
+    // ---------------------------------------------------------------- scenery
+
+    /// <summary>The stone that chapter 6 activates, with three arrows that each say their speech.</summary>
+    static void BigStone(GameObject stone)
+    {
+        stone.AddComponent<BigStone>();
+        foreach (string name in new[] { "Arrow_left", "Arrow_middle", "Arrow_right" })
+        {
+            GameObject arrow = Child(stone, name);
+            arrow.AddComponent<ArrowOnBigStone>();
+            Animated(arrow, Clip("ArrowPressed", 0.5f, null, "Empty"));
+            Source(arrow, "arrow_tap", 0.5f);
+            Source(Child(arrow, "speech"), name + "_speech", 5f);
+        }
+    }
+
+    /// <summary>Chapter 1's living scenery: a clickable well, a bush that vanishes, a rooster, clouds, fire, eyes and a mill.</summary>
+    static void Scenery(GameObject decoration)
+    {
+        decoration.AddComponent<AddTag4Children>().tag4children = ClickableObject.TAG;
+        GameObject back = decoration.transform.Find(DecorationController.BACK_LAYER_NAME).gameObject;
+        GameObject middle = decoration.transform.Find(DecorationController.MIDDLE_LAYER_NAME).gameObject;
+
+        GameObject bucket = Child(middle, "Well_bucket");
+        bucket.AddComponent<Collider2D>().enabled = false;
+        GameObject well = Child(decoration, "Well");
+        well.AddComponent<ClickableObject>().clickableEvents = new[] {
+            new ClickableEvent { animName = "Swing", animDelay = 1.5f, audioFileName = "well_creak", audioDelay = 0.2f, objects4activate = new[] { bucket } },
+            new ClickableEvent { animName = "Splash", animDelay = 0.3f, audioFileName = "well_splash", audioDelay = 1.5f, objects4activate = new[] { bucket } }
+        };
+        Animated(well, Clip("Swing", 2f, null, "Empty"), Clip("Splash", 2f, null, "Empty"));
+        Source(well, "well_creak", 3f);
+        Source(well, "well_splash", 3f);
+
+        GameObject hedgehog = Child(middle, "Hedgehog");
+        hedgehog.AddComponent<SpriteRenderer>().enabled = false;
+        hedgehog.AddComponent<Collider2D>().enabled = false;
+        GameObject bush = Child(middle, "Bush");
+        bush.AddComponent<DisappearableObj>().activateNextObjs = new[] { hedgehog };
+        bush.AddComponent<Collider2D>();
+        Animated(bush, Clip("Disappeare", 0.5f, "Disappeare"));
+        Source(bush, "rustle", 1f);
+
+        GameObject rooster = Child(middle, "Rooster");
+        rooster.AddComponent<SimpleClickableObject>();
+        rooster.AddComponent<Collider2D>();
+        Animated(rooster, Clip("Activate", 1f, null, "Empty"));
+        Source(rooster, "cock_a_doodle", 2f);
+
+        var clouds = Child(back, "Clouds").AddComponent<CloudsController>();
+        clouds.clouds = new[] { Child(clouds.gameObject, "Cloud1"), Child(clouds.gameObject, "Cloud2") };
+        clouds.clouds[0].transform.localPosition = new Vector3(-5f, 3f, 0f);
+        clouds.clouds[1].transform.localPosition = new Vector3(12.5f, 2f, 0f);
+        Child(back, "Mill").AddComponent<MillRotate>();
+        Animated(Child(back, "Fire"), Clip("fire2", 1f)).gameObject.AddComponent<Fire>().fireAnumNumber = 2;
+        Animated(Child(back, "Eyes"), Clip("flashlight", 1f)).gameObject.AddComponent<EyeFlashlight>().delayBeforeStart = 1f;
     }
 
     // ---------------------------------------------------------------- parts

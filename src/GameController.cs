@@ -172,11 +172,12 @@ public class GameController : MonoBehaviour {
 		// Reads chapterNum before it changes; going forward the incoming chapter decides whether
 		// music is kept, going back the current one does.
 		bool keepPrevMusic = (isNext) ? GetNextScenario().keepPreviousMusic : GetCurrentScenario().keepPreviousMusic;
+		// Before CleanDecorations, which clears currentDecoration.
+		_backEventsProcessor.StopClickableEvens(decorationController.currentDecoration);
+
 		decorationController.CleanDecorations(keepPrevMusic);
 
 		_actorsController.CleanActors();
-
-		_backEventsProcessor.StopClickableEvens(decorationController.currentDecoration);
 
 		// puzzleScript keeps the last mini-game's script even after a story chapter, so StopPuzzle
 		// may run on it more than once.
