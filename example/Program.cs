@@ -59,7 +59,8 @@ public static class Program
             case "click":
                 if (Found(rest, index) is GameObject target)
                 {
-                    Engine.Click(target);
+                    if (OnHiddenWindow(target.transform)) Console.WriteLine(rest + " is on a window that is not shown");
+                    else Engine.Click(target);
                     Engine.Step(FRAME);
                 }
                 break;
@@ -75,6 +76,16 @@ public static class Program
                 Console.WriteLine("unknown command " + words[0]);
                 break;
         }
+    }
+
+    /// <summary>A window's buttons can only be reached while it is shown, as on a screen.</summary>
+    static bool OnHiddenWindow(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            if (t.GetComponent<WindowGUI>() is WindowGUI window) return !window.isActive;
+        }
+        return false;
     }
 
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }

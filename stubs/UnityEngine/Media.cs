@@ -31,7 +31,7 @@ namespace UnityEngine
         public AnimationClip[] animationClips { get; }
     }
 
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     public struct AnimatorStateInfo
     {
