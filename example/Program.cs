@@ -118,6 +118,7 @@ public static class Program
         Renderer renderer = g.GetComponent<Renderer>();
         Collider2D collider = g.GetComponent<Collider2D>();
         AudioSource[] audio = g.GetComponents<AudioSource>();
+        Vector3 angles = Engine.AnglesOf(g.transform);
         return g.name + " active=" + g.activeSelf + " position=" + g.transform.position
             + (animator != null ? " anim=" + Engine.StateOf(animator) : "")
             + (renderer != null ? " renderer=" + (renderer.enabled ? "on" : "off") : "")
@@ -126,6 +127,6 @@ public static class Program
             + (audio.Length > 0 ? " audio=" + (audio.Any(a => a.isPlaying) ? "playing" : "silent") + FormattableString.Invariant($" volume={audio[0].volume:0.00}") : "")
             + (g.GetComponent<RectTransform>() is RectTransform rect ? " anchored=" + rect.anchoredPosition : "")
             + (g.transform.localScale.x != 1f ? " scale=" + g.transform.localScale : "")
-            + (Engine.AnglesOf(g.transform).z != 0f ? " rotation=" + Engine.AnglesOf(g.transform) : "");
+            + (angles.z != 0f ? " rotation=" + angles : "");
     }
 }

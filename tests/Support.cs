@@ -46,15 +46,15 @@ public abstract class EngineTest : IDisposable
         Engine.Step(Program.FRAME);
     }
 
-    /// <summary>Game time of the first trace line that matches, after the given time.</summary>
-    protected float TimeOf(string pattern, float after = -1f)
+    /// <summary>Game time of the first trace line that matches.</summary>
+    protected float TimeOf(string pattern)
     {
         foreach (Match m in Regex.Matches(Trace, @"^\[([\d.]+)\] (.*)$", RegexOptions.Multiline))
         {
             float t = float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
-            if (t > after && Regex.IsMatch(m.Groups[2].Value, pattern)) return t;
+            if (Regex.IsMatch(m.Groups[2].Value, pattern)) return t;
         }
-        throw new Xunit.Sdk.XunitException("no trace line " + pattern + " after " + after);
+        throw new Xunit.Sdk.XunitException("no trace line " + pattern);
     }
 
     protected int Count(string pattern) { return Regex.Matches(Trace, pattern).Count; }
