@@ -66,8 +66,11 @@ public static class Program
                 break;
             case "slide":
                 string name = string.Join(" ", words.Skip(1).Take(words.Length - 2));
-                Slider slider = Found(name, 1)?.GetComponent<Slider>();
-                if (slider != null) slider.value = Number(words[words.Length - 1]);
+                if (Found(name, 1)?.GetComponent<Slider>() is Slider slider)
+                {
+                    if (OnHiddenWindow(slider.transform)) Console.WriteLine(name + " is on a window that is not shown");
+                    else slider.value = Number(words[words.Length - 1]);
+                }
                 break;
             case "show":
                 if (Found(rest, index) is GameObject shown) Console.WriteLine(Show(shown));
@@ -110,7 +113,7 @@ public static class Program
         Engine.Step(FRAME);
     }
 
-    /// <summary>One line of an object's state: active, world position, animator state, renderer, collider, audio.</summary>
+    /// <summary>One line of an object's state: active, world position, animator state, renderer, collider, audio, slider value.</summary>
     public static string Show(GameObject g)
     {
         Animator animator = g.GetComponent<Animator>();
@@ -125,6 +128,7 @@ public static class Program
             + (sprite?.sprite != null ? " sprite=" + sprite.sprite.name : "")
             + (collider != null ? " collider=" + (collider.enabled ? "on" : "off") : "")
             + (audio.Length > 0 ? " audio=" + (audio.Any(a => a.isPlaying) ? "playing" : "silent") + FormattableString.Invariant($" volume={audio[0].volume:0.00}") : "")
+            + (g.GetComponent<Slider>() is Slider slider ? FormattableString.Invariant($" value={slider.value:0.00}") : "")
             + (g.GetComponent<RectTransform>() is RectTransform rect ? " anchored=" + rect.anchoredPosition : "")
             + (g.transform.localScale.x != 1f ? " scale=" + g.transform.localScale : "")
             + (angles.z != 0f ? " rotation=" + angles : "");

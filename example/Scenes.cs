@@ -348,7 +348,7 @@ public static class Scenes
     {
         g.tag = "Actor";
         g.AddComponent<Actor>();
-        g.AddComponent<Animator>();
+        Animated(g);
         g.AddComponent<SpriteRenderer>();
         g.AddComponent<Collider2D>();
         return g;
@@ -372,7 +372,7 @@ public static class Scenes
     static Animator Animated(GameObject g, params AnimationClip[] clips)
     {
         var animator = g.AddComponent<Animator>();
-        animator.runtimeAnimatorController = new RuntimeAnimatorController(clips);
+        animator.runtimeAnimatorController = new RuntimeAnimatorController(clips) { defaultState = "Empty" };
         return animator;
     }
 

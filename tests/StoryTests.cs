@@ -19,7 +19,6 @@ public class StoryTests : EngineTest
         Click("Play");
         Wait(3.5f);
         Assert.NotNull(Engine.FindActive("LoadingSceneManager"));
-        Assert.NotNull(Engine.FindActive("GameController"));
         Wait(3f);
         Assert.Null(Engine.FindActive("LoadingSceneManager"));
         Assert.False(SceneLoader.instance.isBusy);

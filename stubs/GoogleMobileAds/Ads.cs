@@ -7,19 +7,11 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        public bool childDirected { get; private set; }
-
         public class Builder
         {
-            bool _childDirected;
+            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment) { return this; }
 
-            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
-            {
-                _childDirected = tagForChildDirectedTreatment;
-                return this;
-            }
-
-            public AdRequest Build() { return new AdRequest { childDirected = _childDirected }; }
+            public AdRequest Build() { return new AdRequest(); }
         }
     }
 

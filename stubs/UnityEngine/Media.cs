@@ -29,6 +29,9 @@ namespace UnityEngine
         public RuntimeAnimatorController(params AnimationClip[] clips) { animationClips = clips; }
 
         public AnimationClip[] animationClips { get; }
+
+        /// <summary>The state an animator starts in (host only).</summary>
+        public string defaultState { get; set; }
     }
 
     public enum AnimatorUpdateMode { Normal, UnscaledTime }
@@ -44,13 +47,20 @@ namespace UnityEngine
 
     public sealed class Animator : Behaviour
     {
-        string _state = "Empty";
+        string _state;
         float _stateTime;
         float _lastTime;
 
         internal string state { get { return _state; } }
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        RuntimeAnimatorController _controller;
+
+        /// <summary>Setting the controller starts its default state.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return _controller; }
+            set { _controller = value; _state = value?.defaultState; }
+        }
         public AnimatorUpdateMode updateMode { get; set; }
 
         AnimationClip Clip { get { return runtimeAnimatorController?.animationClips.FirstOrDefault(c => c.name == _state); } }

@@ -46,8 +46,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
         float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -90,8 +88,6 @@ namespace UnityEngine
 
         /// <summary>The int form leaves max out; with max not above min it gives min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : _random.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
     }
 
     public static class Time
@@ -172,8 +168,6 @@ namespace UnityEngine
         }
 
         public static void SetFloat(string key, float value) { Values[key] = JsonSerializer.SerializeToElement(value); }
-
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
