@@ -159,7 +159,7 @@ public static class Scenes
             Source(new GameObject(sound) { tag = speech ? SettingsController.TAG_SPEECH : SettingsController.TAG_SOUND }, sound, speech ? 30f : 1f);
         }
         BigStone(Child(Layer("Decorations04", DecorationController.MIDDLE_LAYER_NAME), "big_stone"));
-        Scenery(GameObject.Find("Decorations01"));
+        Scenery("Decorations01");
 
         foreach (var pair in SearchItems) SearchPuzzle(game, pair.Key, pair.Value);
         foreach (var pair in SpotDifference) SpotPuzzle(game, pair.Key, pair.Value);
@@ -255,11 +255,12 @@ public static class Scenes
     }
 
     /// <summary>Chapter 1's living scenery: a clickable well, a bush that vanishes, a rooster, clouds, fire, eyes and a mill.</summary>
-    static void Scenery(GameObject decoration)
+    static void Scenery(string name)
     {
+        GameObject decoration = GameObject.Find(name);
         decoration.AddComponent<AddTag4Children>().tag4children = ClickableObject.TAG;
-        GameObject back = decoration.transform.Find(DecorationController.BACK_LAYER_NAME).gameObject;
-        GameObject middle = decoration.transform.Find(DecorationController.MIDDLE_LAYER_NAME).gameObject;
+        GameObject back = Layer(name, DecorationController.BACK_LAYER_NAME);
+        GameObject middle = Layer(name, DecorationController.MIDDLE_LAYER_NAME);
 
         GameObject bucket = Child(middle, "Well_bucket");
         bucket.AddComponent<Collider2D>().enabled = false;
