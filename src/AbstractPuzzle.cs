@@ -64,10 +64,10 @@ public abstract class AbstractPuzzle : MonoBehaviour {
     private int? _lastGoodBoySpeechIndex;
 
     protected void PlayGoodBoySpeech() {
-        // Draws again until the clip differs from the last one; with one clip this loops forever,
-        // and with no clips Range returns 0 and the indexing throws.
+        // Draws again until the clip differs from the last one when there is another clip; with no
+        // clips Range returns 0 and the indexing throws.
         var randomIndex = Random.Range(0, _goodBoySpeeches.Length);
-        if (_lastGoodBoySpeechIndex != null) {
+        if (_lastGoodBoySpeechIndex != null && _goodBoySpeeches.Length > 1) {
             while (_lastGoodBoySpeechIndex == randomIndex) {
                 randomIndex = Random.Range(0, _goodBoySpeeches.Length);
             }
@@ -169,6 +169,8 @@ public abstract class AbstractPuzzle : MonoBehaviour {
         if (!canInterract) {
             return;
         }
-        taskSpeech.Play();
+        if (taskSpeech) {
+            taskSpeech.Play();
+        }
     }
 }

@@ -128,9 +128,8 @@ public class PuzzleMemoryCards : AbstractPuzzle {
 
     public void Shuffle<T>(T[] arr) {
         for (int i = arr.Length - 1; i > 0; i--) {
-            // Range(0, i) with ints excludes i, so an element never stays in place by swapping
-            // with itself.
-            var n = Random.Range(0, i);
+            // Range with ints excludes its max, so i + 1 lets an element stay in place.
+            var n = Random.Range(0, i + 1);
             var tmp = arr[i];
             arr[i] = arr[n];
             arr[n] = tmp;

@@ -85,11 +85,11 @@ public class ScenarioController : MonoBehaviour
         {
             foreach (AbstractEvent ev in events)
             {
-                // The start delay is added on each call, so processing the same scenario again
-                // keeps making its events later.
                 ev.timeDelay += scenatio.delayBeforeStart;
             }
         }
+        // The start delay is added once, so processing the same scenario again keeps its times.
+        scenatio.delayBeforeStart = 0;
         return scenatio.eventList;
     }
 }

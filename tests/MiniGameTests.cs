@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -85,6 +87,21 @@ public class MiniGameTests : EngineTest
     }
 
     [Fact]
+    public void J9_WithOneClipInThePraiseFolderEachFindIsStillPraised()
+    {
+        StartTitle();
+        // LoadAll serves no null asset, so the praise folder holds one clip.
+        Engine.RegisterAsset("Speech/good_boy/clever", null);
+        Wait(2f);
+        Click("Play");
+        Wait(8f);
+        GoToChapter(5);
+        var finds = Task.Run(() => { Click("Spot1L"); Click("Spot2L"); });
+        Assert.True(finds.Wait(TimeSpan.FromSeconds(10)), "the second praise never ends");
+        Assert.Equal(2, Count("once well_done"));
+    }
+
+    [Fact]
     public void J10_LeavingAnUnfinishedMiniGameAsksAndTheSpeechButtonsSpeak()
     {
         StartGame();
@@ -93,6 +110,10 @@ public class MiniGameTests : EngineTest
         Assert.Contains("sound " + CurrentWord + " play", Trace);
         Click("Task");
         Assert.Contains("sound TaskSpeech play", Trace);
+        // A puzzle with no task speech says nothing.
+        Game.puzzleScript.taskSpeech = null;
+        Click("Task");
+        Assert.DoesNotContain("] error ", Trace);
 
         Click("NextChapterBtn");
         Wait(1f);

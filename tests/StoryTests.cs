@@ -64,6 +64,21 @@ public class StoryTests : EngineTest
         Wait(4f);
         Assert.Equal(1, Game.chapterNum);
 
+        // Chapter 3 played again starts its timeline as long after the change as the first time.
+        GoToChapter(2);
+        var introAfterSkip = new float[2];
+        for (int visit = 0; visit < 2; visit++)
+        {
+            Click("NextChapterBtn");
+            Wait(1f);
+            float skip = Time.time;
+            Click("Skip");
+            Wait(4f);
+            introAfterSkip[visit] = TimeOf("sound Chapter_03_01_intro play", skip) - skip;
+            if (visit == 0) { Click("Prev"); Wait(4f); }
+        }
+        Assert.Equal(introAfterSkip[0], introAfterSkip[1], 1);
+
         GoToChapter(25);
         Assert.Null(Engine.FindActive("NextChapterBtn"));
         Assert.True(Find("Home").activeSelf);

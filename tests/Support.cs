@@ -46,13 +46,13 @@ public abstract class EngineTest : IDisposable
         Engine.Step(Program.FRAME);
     }
 
-    /// <summary>Game time of the first trace line that matches.</summary>
-    protected float TimeOf(string pattern)
+    /// <summary>Game time of the first trace line that matches, at or after the given time.</summary>
+    protected float TimeOf(string pattern, float after = 0f)
     {
         foreach (Match m in Regex.Matches(Trace, @"^\[([\d.]+)\] (.*)$", RegexOptions.Multiline))
         {
             float t = float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
-            if (Regex.IsMatch(m.Groups[2].Value, pattern)) return t;
+            if (t >= after && Regex.IsMatch(m.Groups[2].Value, pattern)) return t;
         }
         throw new Xunit.Sdk.XunitException("no trace line " + pattern);
     }
