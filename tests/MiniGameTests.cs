@@ -87,7 +87,7 @@ public class MiniGameTests : EngineTest
     }
 
     [Fact]
-    public void J9_WithOneClipInThePraiseFolderEachFindIsStillPraised()
+    public async Task J9_WithOneClipInThePraiseFolderEachFindIsStillPraised()
     {
         StartTitle();
         // LoadAll serves no null asset, so the praise folder holds one clip.
@@ -97,7 +97,7 @@ public class MiniGameTests : EngineTest
         Wait(8f);
         GoToChapter(5);
         var finds = Task.Run(() => { Click("Spot1L"); Click("Spot2L"); });
-        Assert.True(finds.Wait(TimeSpan.FromSeconds(10)), "the second praise never ends");
+        Assert.True(await Task.WhenAny(finds, Task.Delay(TimeSpan.FromSeconds(10))) == finds, "the second praise never ends");
         Assert.Equal(2, Count("once well_done"));
     }
 
