@@ -89,12 +89,8 @@ public class MiniGameTests : EngineTest
     [Fact]
     public async Task J9_WithOneClipInThePraiseFolderEachFindIsStillPraised()
     {
-        StartTitle();
         // LoadAll serves no null asset, so the praise folder holds one clip.
-        Engine.RegisterAsset("Speech/good_boy/clever", null);
-        Wait(2f);
-        Click("Play");
-        Wait(8f);
+        StartGame(() => Engine.RegisterAsset("Speech/good_boy/clever", null));
         GoToChapter(5);
         var finds = Task.Run(() => { Click("Spot1L"); Click("Spot2L"); });
         Assert.True(await Task.WhenAny(finds, Task.Delay(TimeSpan.FromSeconds(10))) == finds, "the second praise never ends");

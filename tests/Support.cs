@@ -74,10 +74,11 @@ public abstract class EngineTest : IDisposable
         Engine.Step(Program.FRAME);
     }
 
-    /// <summary>From the title into the game scene, with chapter 1 just started.</summary>
-    protected static void StartGame()
+    /// <summary>From the title into the game scene, with chapter 1 just started; onTitle runs once the title is up.</summary>
+    protected static void StartGame(Action onTitle = null)
     {
         StartTitle();
+        onTitle?.Invoke();
         Wait(2f);
         Click("Play");
         Wait(8f);
