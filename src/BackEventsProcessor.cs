@@ -43,7 +43,7 @@ public class BackEventsProcessor : MonoBehaviour
             Animator animator = clickableObject.GetComponent<Animator>();
             if(animator != null)
             {
-                // "Empty" is the idle state that CanPlayClEvent requires before the next event.
+                // "Empty" is the idle state that CanPlayClickEvent requires before the next event.
                 animator.Play("Empty");
             }
         }
@@ -52,18 +52,18 @@ public class BackEventsProcessor : MonoBehaviour
     public void PlayClickableEvent(ClickableEvent cEvent)
     {
         // Taps are ignored while the object is still animating or sounding.
-        if (!CanPlayClEvent(cEvent.eventObject))
+        if (!CanPlayClickEvent(cEvent.eventObject))
         {
             return;
         }
-        PlayClckSound(cEvent);
-        PlayClclAnim(cEvent);
+        PlayClickSound(cEvent);
+        PlayClickAnim(cEvent);
 
         // Linked colliders are enabled at once, without waiting for the delays.
         cEvent.Objects4activateSetActive(true);
     }
 
-    private bool CanPlayClEvent(GameObject eventObject)
+    private bool CanPlayClickEvent(GameObject eventObject)
     {
         // Assumes the object has an Animator. Any state other than "Empty" counts as busy.
         if (!eventObject.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Empty"))
@@ -82,7 +82,7 @@ public class BackEventsProcessor : MonoBehaviour
         return true;
     }
 
-    private void PlayClckSound(ClickableEvent cEvent)
+    private void PlayClickSound(ClickableEvent cEvent)
     {
         // A null name means the event has no sound.
         if (cEvent.audioFileName == null)
@@ -96,7 +96,7 @@ public class BackEventsProcessor : MonoBehaviour
             // The source is matched by clip name, and only the first match plays.
             if (aSrc.clip.name == cEvent.audioFileName)
             {
-                IEnumerator coroutine = ClckSoundCoroutine(aSrc, cEvent.audioDelay);
+                IEnumerator coroutine = ClickSoundCoroutine(aSrc, cEvent.audioDelay);
                 _activeCoroutines.Add(coroutine);
                 StartCoroutine(coroutine);
                 break;
@@ -104,26 +104,26 @@ public class BackEventsProcessor : MonoBehaviour
         }
     }
 
-    private IEnumerator ClckSoundCoroutine(AudioSource aSrc, float delay)
+    private IEnumerator ClickSoundCoroutine(AudioSource aSrc, float delay)
     {
         // The delay is in seconds.
         yield return new WaitForSeconds(delay);
         aSrc.Play();
     }
 
-    private void PlayClclAnim(ClickableEvent cEvent)
+    private void PlayClickAnim(ClickableEvent cEvent)
     {
         if (cEvent.animName == null)
         {
             return;
         }
 
-        IEnumerator coroutine = ClckAnimCoroutine(cEvent.eventObject, cEvent.animName, cEvent.animDelay);
+        IEnumerator coroutine = ClickAnimCoroutine(cEvent.eventObject, cEvent.animName, cEvent.animDelay);
         _activeCoroutines.Add(coroutine);
         StartCoroutine(coroutine);
     }
 
-    private IEnumerator ClckAnimCoroutine(GameObject eventObject, string animationName, float delay)
+    private IEnumerator ClickAnimCoroutine(GameObject eventObject, string animationName, float delay)
     {
         yield return new WaitForSeconds(delay);
         eventObject.GetComponent<Animator>().Play(animationName);

@@ -61,7 +61,7 @@ public class PuzzleSpotDifference : AbstractPuzzle
 		}
 
 		//загрузим анимацию и добавим ее в каждый item
-		UnityEngine.Object finFitAnimRes = Resources.Load ("Prefabs/Puzzle/" + TAG_FIND_ANIM);
+		UnityEngine.Object findSpotAnimRes = Resources.Load ("Prefabs/Puzzle/" + TAG_FIND_ANIM);
 		//пройдем по элементам
 		foreach (DiffItem diffItem in diffItems) {
 			GameObject leftItem = diffItem.leftItem;
@@ -101,8 +101,8 @@ public class PuzzleSpotDifference : AbstractPuzzle
 			}
 
 			//добавим анимации
-			PrepareItem (leftItem, finFitAnimRes, this);
-			PrepareItem (rightItem, finFitAnimRes, this);
+			PrepareItem (leftItem, findSpotAnimRes, this);
+			PrepareItem (rightItem, findSpotAnimRes, this);
 		}
 
 		float topY = topStarPosition.localPosition.y;

@@ -50,8 +50,8 @@ public class Scenario03_part_1 : AbstractScenario
 }
 
 /// <summary>
-/// Second half of chapter 3, started by a feather tap. It plays the falling feather, then waits for
-/// a tap on the feather to move on to part 3.
+/// Second part of chapter 3, started by a tap on the firebird. It plays the falling feather, then
+/// waits for a tap on the feather to move on to part 3.
 /// </summary>
 public class Scenario03_part_2 : AbstractScenario
 {

@@ -15,9 +15,7 @@ public class Scenario16 : AbstractScenario
             {WOLF, new ActorsController.ActorPosition(-5.13f, -1.42f, "Middle")},
         };
         delayBeforeStart = 0f;
-        // Kaschey is placed at a positive x, on the right, although the local is named
-        // leftActorName.
-        var leftActorName = "Kaschey";
+        var kascheyName = "Kaschey";
         // Most of the later times here are offsets from the moment Kaschey appears.
         var start = 24f;
         eventList = new List<AbstractEvent>()
@@ -31,23 +29,23 @@ public class Scenario16 : AbstractScenario
             new PlayAnimation(IVAN, NOT_HAPPY, 16f + 6f),
 
             new PlayMusic("Chapter_16_02_kaschey_show",  start - 0.5f),
-            new SetActorPosition(leftActorName, 2.3f, 0.31f, "Middle", start),
+            new SetActorPosition(kascheyName, 2.3f, 0.31f, "Middle", start),
             new PlayMusic(SOUND_ACTOR_APPEARE, start),
-            new PlayAnimation(leftActorName, ANIM_APPEARE, start),
-            new PlayAnimation(leftActorName, ANIM_IDLE, start + 1f),
+            new PlayAnimation(kascheyName, ANIM_APPEARE, start),
+            new PlayAnimation(kascheyName, ANIM_IDLE, start + 1f),
 
             new PlayAnimation(IVAN, ANIM_FEAR, start + 1f),
             new PlayAnimation(WOLF, "Angry_r", start + 1f),
 
             new PlayAnimation(IVAN, NOT_HAPPY, start + 5f),
             new PlayAnimation(WOLF, NOT_HAPPY, start + 5f),
-            new PlayAnimation(leftActorName, ANIM_ANGRY, start + 6f),
-            new PlayAnimation(leftActorName, ANIM_IDLE, start + 11f),
+            new PlayAnimation(kascheyName, ANIM_ANGRY, start + 6f),
+            new PlayAnimation(kascheyName, ANIM_IDLE, start + 11f),
 
             new PlayAnimation(IVAN, ANIM_FINGER_UP, start + 11f),
             new PlayAnimation(IVAN, NOT_HAPPY, start + 11f + 4.5f),
-            new PlayAnimation(leftActorName, ANIM_ANGRY, start + 11f + 5.5f),
-            new PlayAnimation(leftActorName, ANIM_IDLE, start + 24f),
+            new PlayAnimation(kascheyName, ANIM_ANGRY, start + 11f + 5.5f),
+            new PlayAnimation(kascheyName, ANIM_IDLE, start + 24f),
             new PlayAnimation(NEXT_CHAPTER_BTN, ANIM_NEXT_CHAPTER_BTN, 47.2f),
         };
     }
