@@ -67,9 +67,7 @@ public class AdManager : MonoBehaviour {
     // Request Interstitial
     public void RequestInterstitial()
     {
-        string adUnitId = INTERSTITIAL_ID;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(INTERSTITIAL_ID);
         // After closing, the ad is destroyed and a new one is loaded for the next slot.
         interstitial.AdClosed += HandleInterstitialClosed;
         interstitial.LoadAd(createAdRequest());

@@ -35,7 +35,7 @@ public class ObjectBehaviour : MonoBehaviour {
     {
         // A new particle system is created on every call and parented to the object, so repeated
         // calls add more copies.
-        ParticleSystem partSysInst = (ParticleSystem) Instantiate(instance.partSystem);
+        ParticleSystem partSysInst = Instantiate(instance.partSystem);
         partSysInst.transform.SetParent(obj.transform, false);
         partSysInst.transform.localPosition = Vector3.zero;
 
